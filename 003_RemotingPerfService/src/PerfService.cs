@@ -5,8 +5,10 @@ using ServerImplementation;
 
 namespace RemotingPerfService
 {
-	public partial class PerfService : System.MarshalByRefObject
+	public partial class PerfService : System.MarshalByRefObject, IRemoteTest
 	{
+		private DemoServer _server;
+
 		public int TransferSmall(int x, int y, int z)
 		{
 			return _server.TransferSmall(x,y,z);

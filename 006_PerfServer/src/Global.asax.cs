@@ -17,6 +17,12 @@ namespace PerfServer
 			InitializeComponent();
 		}
 
+		private System.ComponentModel.IContainer components = null;
+
+		private void InitializeComponent()
+		{
+		}
+
 
 		protected void Application_Start(Object sender, EventArgs e)
 		{

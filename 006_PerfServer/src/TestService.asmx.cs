@@ -12,8 +12,11 @@ namespace PerfServer
 	/// <summary>
 	/// test webservice for perftesting
 	/// </summary>
+	[WebService(Namespace="urn:microsoft.com:performancesamples:2004_05_29")]
 	public partial class TestService : System.Web.Services.WebService
 	{
+		private DemoServer _server;
+
 		public TestService()
 		{
 			_server = new DemoServer();
@@ -57,7 +60,7 @@ namespace PerfServer
 			return;
 		}
 
-		[WebMethod(Description="Transfers an empty method.")][XmlInclude(typeof(void))]
+		[WebMethod(Description="Transfers an empty method.")]
 		public void TransferEmpty()
 		{
 			_server.TransferEmpty();

@@ -1,0 +1,1 @@
+<%@ Application Inherits="PerfServer.Global" Language="C#" %>
