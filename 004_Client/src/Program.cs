@@ -37,7 +37,7 @@ namespace Client
 
 		/// <summary>
 		/// One configuration for each dimension the protocols handle; the remoting runs with
-		/// credentials over http stop on a limit of Mono's remoting.
+		/// credentials over http or with the Soap formatter stop on limits of Mono's remoting.
 		/// </summary>
 		internal static TestConfiguration[] Suite()
 		{
@@ -51,8 +51,8 @@ namespace Client
 				new TestConfiguration(TestProtocol.ASMX, TestAuthentication.None, TestEncryption.Encrypted, TestBoundary.CrossMachine, TestTransport.Http, TestFormatter.Soap, TestHost.Builtin, none),
 				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.None, TestBoundary.CrossProcess, TestTransport.Tcp, TestFormatter.Binary, TestHost.Custom, none),
 				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.None, TestBoundary.CrossProcess, TestTransport.Tcp, TestFormatter.Soap, TestHost.Custom, none),
-				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.None, TestBoundary.CrossProcess, TestTransport.Http, TestFormatter.Binary, TestHost.Custom),
-				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.None, TestBoundary.CrossMachine, TestTransport.Http, TestFormatter.Soap, TestHost.Custom, none),
+				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.None, TestBoundary.CrossMachine, TestTransport.Http, TestFormatter.Binary, TestHost.Custom),
+				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.None, TestBoundary.CrossProcess, TestTransport.Http, TestFormatter.Soap, TestHost.Custom, none),
 				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.Integrated, TestEncryption.None, TestBoundary.CrossProcess, TestTransport.Http, TestFormatter.Binary, TestHost.Custom),
 				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.None, TestBoundary.CrossProcess, TestTransport.Http, TestFormatter.Binary, TestHost.Builtin),
 				new TestConfiguration(TestProtocol.Remoting, TestAuthentication.None, TestEncryption.Encrypted, TestBoundary.CrossMachine, TestTransport.Http, TestFormatter.Binary, TestHost.Builtin, none),
