@@ -98,7 +98,8 @@ public class ClientTests
 
 		string[] lines = File.ReadAllLines(Path.Combine(dir, @"c:\output.csv"));
 		Assert.StartsWith("Test Results ", lines[0]);
-		Assert.Contains(lines, l => l.StartsWith("Test name;Protocol;"));
+		string header = Assert.Single(lines, l => l.StartsWith("Test name;Protocol;"));
+		Assert.All(lines.Where(l => l.StartsWith("Empty;")), l => Assert.Equal(header.Split(';').Length, l.Split(';').Length));
 		foreach (TestConfiguration config in Program.Suite())
 		{
 			int[] d = config.GetParamterString().Split(' ').Select(int.Parse).ToArray();

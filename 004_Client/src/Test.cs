@@ -78,8 +78,8 @@ namespace Client
 			{
 				// Fields are separated by semicolons despite the .csv name. Each row written by
 				// Mark holds the test label, then the ten fields of _name, then iterations, short
-				// name, duration and memory, which is one column more than this header names.
-				writer.WriteLine("Test name;Protocol;Authentication;Encryption;Boundary;Transport;Format;Host;Client;Server;Optimizations;Iterations;Shortname;Duration");
+				// name, duration and memory.
+				writer.WriteLine("Test name;Protocol;Authentication;Encryption;Boundary;Transport;Format;Host;Client;Server;Optimizations;Iterations;Shortname;Duration;Memory");
 			}
 		}
 
