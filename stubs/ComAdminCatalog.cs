@@ -2,7 +2,6 @@
 // this process, the applications, components, roles and settings that are set on it, and writes an
 // exported application proxy to the file it is given. It activates nothing: Mono's
 // System.EnterpriseServices runs serviced components in process whatever is set here.
-using System;
 using System.Collections;
 using System.IO;
 
