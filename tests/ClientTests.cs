@@ -20,10 +20,27 @@ public class ClientTests
 		return File.ReadAllLines(Test.OutputFile);
 	}
 
+	// Runs Client.exe with these arguments in a new folder and returns the results file's lines.
+	static string[] RunClient(string args)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		Directory.CreateDirectory(dir);
+		ProcessStartInfo info = new ProcessStartInfo("mono", Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../004_Client/bin/Client.exe")) + " " + args);
+		info.WorkingDirectory = dir;
+		info.UseShellExecute = false;
+		using (Process p = Process.Start(info))
+		{
+			p.WaitForExit();
+		}
+		return File.ReadAllLines(Path.Combine(dir, @"c:\output.csv"));
+	}
+
+	// In its own process: once the ASMX client proxy has run, Mono's System.Web leaves this
+	// process's app settings empty.
 	[Fact]
 	public void AsmxRunWritesTheEmptyRow()
 	{
-		string row = Assert.Single(Run("0 0 0 1 0 1 0 0"));
+		string row = Assert.Single(RunClient("0 0 0 1 0 1 0 0"));
 		Assert.StartsWith("Empty;ASMX;None;None;CrossProcess;Http;Soap;Builtin;", row);
 		Assert.Contains(";2000;ASMX;", row);
 	}
@@ -86,17 +103,7 @@ public class ClientTests
 	[Fact]
 	public void SuiteRunsEachConfigurationInItsOwnProcess()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		Directory.CreateDirectory(dir);
-		ProcessStartInfo info = new ProcessStartInfo("mono", Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../004_Client/bin/Client.exe")));
-		info.WorkingDirectory = dir;
-		info.UseShellExecute = false;
-		using (Process p = Process.Start(info))
-		{
-			p.WaitForExit();
-		}
-
-		string[] lines = File.ReadAllLines(Path.Combine(dir, @"c:\output.csv"));
+		string[] lines = RunClient("");
 		Assert.StartsWith("Test Results ", lines[0]);
 		string header = Assert.Single(lines, l => l.StartsWith("Test name;Protocol;"));
 		Assert.All(lines.Where(l => l.StartsWith("Empty;")), l => Assert.Equal(header.Split(';').Length, l.Split(';').Length));
