@@ -28,8 +28,12 @@ public class DatabaseWrapperTests
 		Assert.Equal(before, Rows());
 
 		PerfTestDataSet ds = DatasetHelper.GetDataSet(3);
+		// The last order holds the ID that the database gives the first one.
+		ds.Orders[2].OrderID = order.OrderID + 1;
 		new DatabaseWrapper(Connection).StoreOrder(ds);
 		Assert.Equal(before + 300057, Rows());
+		foreach (PerfTestDataSet.OrdersRow o in ds.Orders)
+			Assert.Equal(19, o.GetOrder_DetailsRows().Length);
 		new DatabaseWrapper(Connection).DeleteOrder(ds);
 		Assert.Equal(before, Rows());
 	}
