@@ -240,12 +240,12 @@ namespace Client
 			TestEncryption enc, TestBoundary bound, TestOptimizations opt)
 		{
 			// export proxy for service
-			string excludeexclusiveString = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
+			string applicationBase = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
 			// ApplicationBase normally ends with a separator, so this yields "<base>tmp"; the
 			// export path below adds a backslash of its own.
-			if (!Directory.Exists(excludeexclusiveString + "tmp"))
+			if (!Directory.Exists(applicationBase + "tmp"))
 			{
-				Directory.CreateDirectory( excludeexclusiveString + "tmp" );
+				Directory.CreateDirectory( applicationBase + "tmp" );
 			}
 
 			TestConfigurator conf = new TestConfigurator();
@@ -299,7 +299,7 @@ namespace Client
 						}
 						conf.SetActivation( host, typeof(ESPerfService.StandardESComponent).Assembly, false );
 
-						conf.ExportProxy(typeof(ESPerfService.StandardESComponent).Assembly, excludeexclusiveString + @"\tmp\TempProxy");
+						conf.ExportProxy(typeof(ESPerfService.StandardESComponent).Assembly, applicationBase + @"\tmp\TempProxy");
 						conf.RemoveComPlusApplication(typeof(ESPerfService.StandardESComponent).Assembly);
 
 						host =  ConfigurationSettings.AppSettings["RemoteServer"];
@@ -321,7 +321,7 @@ namespace Client
 					}
 					// Installs the exported application proxy locally so that creating the
 					// component activates it on the remote host.
-					conf.InstallApplicationProxy(excludeexclusiveString + @"\tmp\TempProxy", host);
+					conf.InstallApplicationProxy(applicationBase + @"\tmp\TempProxy", host);
 
 					if ((opt & TestOptimizations.ComPlusPooling) == TestOptimizations.ComPlusPooling)
 					{
