@@ -19,7 +19,7 @@ namespace Client
 		/// </summary>
 		internal string GetParamterString()
 		{
-			string urlParams = string.Format("{0} {1} {2} {3} {4} {5} {6} {7}",
+			return string.Format("{0} {1} {2} {3} {4} {5} {6} {7}",
 				(int)_proto,
 				(int)_auth,
 				(int)_enc,
@@ -28,8 +28,6 @@ namespace Client
 				(int)_fmt,
 				(int)_hst,
 				(int)_opt);
-
-			return urlParams;
 		}
 
 		private TestOptimizations _opt = TestOptimizations.None;
@@ -86,8 +84,7 @@ namespace Client
 		/// <returns></returns>
 		internal Test CreateTest()
 		{
-			Test t = new Test(_proto, _auth, _enc, _bound, _trans, _fmt, _hst, _opt);			
-			return t;
+			return new Test(_proto, _auth, _enc, _bound, _trans, _fmt, _hst, _opt);
 		}
 	}
 }
